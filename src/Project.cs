@@ -99,7 +99,7 @@ namespace WebBuilder
 
         static IEnumerable<string> ParseTextForImgRef(string text)
         {
-            Regex rx = new Regex(@"<img[\s]+src[\s]*=[\s]*\""(.+)?\""", 
+            Regex rx = new Regex(@"<img[\s]+src[\s]*=[\s]*\""(.+?)\""", 
                 RegexOptions.Compiled | RegexOptions.Multiline | RegexOptions.IgnoreCase);
             foreach (Match m in rx.Matches(text))
             {
@@ -155,11 +155,11 @@ namespace WebBuilder
 
         public string GetFullPath(string file)
         {
-            return Path.Combine(m_fsPath, file.Replace('/', '\\'));
+            return Path.Combine(m_fsPath, file.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar));
         }
 
         public delegate void PublishProgress(string curFile, int percent);
-        private void PublishFtp(Uri url, string login, string password, PublishProgress progress)
+        public void PublishFtp(Uri url, string login, string password, PublishProgress progress)
         {
             List<string> files = new List<string>(GetFiles());
             FTPLib.FTP ftp = new FTPLib.FTP(url.Host, login, password);

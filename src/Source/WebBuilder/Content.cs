@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using WebBuilder.XmlDataClasses;
-using DevExpress.XtraEditors;
 
 namespace WebBuilder {
 	interface IHasCDataValue {
