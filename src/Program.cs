@@ -102,7 +102,7 @@ namespace WebBuilder
             }
         }
 
-        static Project Open(string path)
+        internal static Project Open(string path)
         {
             Project project = new Project();
             project.Load(path);

@@ -34,13 +34,6 @@ namespace WebBuilder.Tests
             return copy;
         }
 
-        public static Project Load(string site)
-        {
-            Project project = new Project();
-            project.Load(site);
-            return project;
-        }
-
         // Runs the program's start and returns what it printed.
         public static string Run(params string[] args)
         {

@@ -19,7 +19,7 @@ namespace WebBuilder.Tests
             }
 
             Assert.StartsWith("100% ", output.Substring(output.LastIndexOf('\n') + 1));
-            Project project = Load(site);
+            Project project = Program.Open(site);
             foreach (string file in project.GetFiles())
             {
                 Assert.Equal(File.ReadAllBytes(project.GetFullPath(file)), File.ReadAllBytes(Path.Combine(folder, file.Replace('\\', '/'))));

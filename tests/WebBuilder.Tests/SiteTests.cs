@@ -51,7 +51,7 @@ namespace WebBuilder.Tests
             Run(site, "logo", picture);
 
             Assert.Equal("picture", File.ReadAllText(Path.Combine(site, "images/logo/new.png")));
-            Assert.Equal("images/logo/new.png", Load(site).GlobalOptions.global.logo);
+            Assert.Equal("images/logo/new.png", Program.Open(site).GlobalOptions.global.logo);
         }
 
         [Fact]
@@ -63,7 +63,7 @@ namespace WebBuilder.Tests
 
             Run(site, "addsong", song, "Tune");
 
-            playlistSng[] songs = Load(site).GetPlayList().sng;
+            playlistSng[] songs = Program.Open(site).GetPlayList().sng;
             Assert.Equal(new[] { "snds/intro.mp3", "snds/tune.mp3" }, songs.Select(s => s.src));
             Assert.Equal("Tune", songs[1].name);
             Assert.Equal("song", File.ReadAllText(Path.Combine(site, "snds/tune.mp3")));
@@ -73,7 +73,7 @@ namespace WebBuilder.Tests
         public void MissingOrUnreadablePlaylistGivesAnEmptyOne()
         {
             string site = CopyOf("tests/site");
-            Project project = Load(site);
+            Project project = Program.Open(site);
             File.WriteAllText(Path.Combine(site, "options/playlist.xml"), "<playlist><sng");
             Assert.Empty(project.GetPlayList().sng);
 
@@ -88,7 +88,7 @@ namespace WebBuilder.Tests
         {
             string site = CopyOf("tests/site");
 
-            Assert.Equal("images/bg.jpg", Load(site).AddFile(Path.Combine(site, "images/bg.jpg"), "snds", true));
+            Assert.Equal("images/bg.jpg", Program.Open(site).AddFile(Path.Combine(site, "images/bg.jpg"), "snds", true));
             Assert.False(File.Exists(Path.Combine(site, "snds/bg.jpg")));
         }
 
