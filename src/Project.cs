@@ -58,14 +58,14 @@ namespace WebBuilder
             {
                 case "gallery":
                 case "gallery2":
-                    foreach (dataItem item in XmlUtils.GetData<GaleryData>(path).items)
+                    foreach (dataItem item in XmlUtils.GetData<GaleryData>(path).items ?? new dataItem[0])
                     {
                         dict[item.src] = null;
                         dict[item.thumb] = null;
                     }
                     break;
                 case "news":
-                    foreach (NewsDataItem item in XmlUtils.GetData<NewsData>(path).items)
+                    foreach (NewsDataItem item in XmlUtils.GetData<NewsData>(path).items ?? new NewsDataItem[0])
                     {
                         dict[item.image] = null;
                         foreach (string link in ParseTextForImgRef(item.Value))
@@ -127,8 +127,9 @@ namespace WebBuilder
             files[m_data.global.bg] = null;
             files[m_data.global.logo] = null;
             files[m_data.graphicslib.theme] = null;
+            playlist list = GetPlayList();
             files[m_data.playlist.src] = null;
-            foreach(playlistSng sng in GetPlayList().sng)
+            foreach(playlistSng sng in list.sng)
 	        {
 		        files[sng.src]=null;
 	        }
@@ -145,8 +146,11 @@ namespace WebBuilder
                 {
                     foreach (dataMenuItemItem subitem in item.item)
                     {
-                        files[subitem.location] = null;
-                        FillMenuItem(files, subitem.content, GetFullPath(subitem.location));
+                        if (!string.IsNullOrEmpty(subitem.location) && !subitem.location.Contains("http://"))
+                        {
+                            files[subitem.location] = null;
+                            FillMenuItem(files, subitem.content, GetFullPath(subitem.location));
+                        }
                     }
                 }
             }
@@ -162,6 +166,7 @@ namespace WebBuilder
         public void PublishFtp(Uri url, string login, string password, PublishProgress progress)
         {
             List<string> files = new List<string>(GetFiles());
+            string root = url.AbsolutePath.TrimEnd('/') + "/";
             FTPLib.FTP ftp = new FTPLib.FTP(url.Host, login, password);
 
             try
@@ -175,12 +180,12 @@ namespace WebBuilder
                     {
                         try
                         {
-                            ftp.ChangeDir(url.AbsolutePath + folder);
+                            ftp.ChangeDir(root + folder);
                         }
                         catch (Exception)
                         {
-                            ftp.MakeDir(url.AbsolutePath + folder);
-                            ftp.ChangeDir(url.AbsolutePath + folder);
+                            ftp.MakeDir(root + folder);
+                            ftp.ChangeDir(root + folder);
                         }
                     }
                     else

@@ -31,9 +31,11 @@ namespace WebBuilder.Tests
                 Assert.Equal("", Run("updates"));
 
                 File.WriteAllText(feed, File.ReadAllText(feed).Replace("</updates>",
-                    "<date issued=\"12/10/2026\" updatename=\"2.2\" updatetext=\"Feeds\" getupdateurl=\"http://example.com/2.2\" /></updates>"));
+                    "<date issued=\"12/10/2026\" updatename=\"2.2\" updatetext=\"Feeds\" getupdateurl=\"http://example.com/2.2\" />"
+                    + "<date issued=\"12/10/2026\" updatename=\"2.2.1\" updatetext=\"Ads\" getupdateurl=\"http://example.com/2.2.1\" /></updates>"));
                 File.SetLastWriteTime(feed, File.GetLastWriteTime(feed).AddMinutes(1));
-                Assert.Equal("12/10/2026 2.2: Feeds http://example.com/2.2", Run("updates"));
+                Assert.Equal("12/10/2026 2.2: Feeds http://example.com/2.2\n"
+                    + "12/10/2026 2.2.1: Ads http://example.com/2.2.1", Run("updates"));
             }
         }
 

@@ -30,6 +30,21 @@ namespace WebBuilder.Tests
         }
 
         [Fact]
+        public void FilesTakeTheDefaultPlaylistAndSkipSubmenuItemsWithNoLocalPageAndEmptyLists()
+        {
+            string site = CopyOf("tests/site");
+            string options = Path.Combine(site, "options/globalOptions.xml");
+            File.WriteAllText(options, File.ReadAllText(options).Replace("<playlist src=\"options/playlist.xml\" />", "")
+                .Replace("<item name=\"Contact\"", "<item name=\"Shop\" type=\"link\" location=\"http://shop.example.com/\" /><item name=\"Soon\" type=\"page\" /><item name=\"Contact\""));
+            File.WriteAllText(Path.Combine(site, "pages/gallery.xml"), "<data />");
+            File.WriteAllText(Path.Combine(site, "pages/news.xml"), "<data />");
+
+            Assert.Equal(new[] { "options/playlist.xml", "snds/intro.mp3", "pages/home.xml", "images/home/hi.jpg",
+                "pages/gallery.xml", "pages/news.xml", "pages/contact.xml", "cform/send.php", "images/contact/map.png" },
+                Program.Open(site).GetFiles().Skip(9));
+        }
+
+        [Fact]
         public void EveryContentAndMenuItemTypeHasADisplayName()
         {
             foreach (Type type in new[] { typeof(ContentType), typeof(MenuItemType) })
@@ -103,6 +118,9 @@ namespace WebBuilder.Tests
             dataItem[] items = XmlUtils.GetData<GaleryData>(Path.Combine(site, "pages/gallery.xml")).items;
             Assert.Equal(new[] { "Lake", "Green hills" }, items.Select(i => i.name));
             Assert.Equal("images/photos/2.jpg", items[1].src);
+
+            File.WriteAllText(Path.Combine(site, "pages/gallery.xml"), "<data />");
+            Assert.Equal("", Run(site, "gallery", "pages/gallery.xml"));
         }
     }
 }

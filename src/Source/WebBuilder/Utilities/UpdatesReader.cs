@@ -61,7 +61,7 @@ namespace WebBuilder {
                         DateTime issueDate = DateTime.Parse(update.issued, new CultureInfo("en-us"));
                         if(lastUpdate >= issueDate)
                             continue;
-                        updateLog.Add(issueDate, update);
+                        updateLog[issueDate] = update;
                         updateList.Add(update);
                         changed = true;
                     }
