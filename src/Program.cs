@@ -74,7 +74,7 @@ namespace WebBuilder
                 string path = Open(args[0]).GetFullPath(args[2]);
                 GaleryData gallery = XmlUtils.GetData<GaleryData>(path);
                 List<GaleryItem> items = new List<GaleryItem>();
-                for (int i = 0; gallery.items != null && i < gallery.items.Length; i++)
+                for (int i = 0; i < gallery.items.Length; i++)
                 {
                     items.Add(new GaleryItem(gallery.items[i], i));
                 }

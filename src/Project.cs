@@ -58,14 +58,14 @@ namespace WebBuilder
             {
                 case "gallery":
                 case "gallery2":
-                    foreach (dataItem item in XmlUtils.GetData<GaleryData>(path).items ?? new dataItem[0])
+                    foreach (dataItem item in XmlUtils.GetData<GaleryData>(path).items)
                     {
                         dict[item.src] = null;
                         dict[item.thumb] = null;
                     }
                     break;
                 case "news":
-                    foreach (NewsDataItem item in XmlUtils.GetData<NewsData>(path).items ?? new NewsDataItem[0])
+                    foreach (NewsDataItem item in XmlUtils.GetData<NewsData>(path).items)
                     {
                         dict[item.image] = null;
                         foreach (string link in ParseTextForImgRef(item.Value))

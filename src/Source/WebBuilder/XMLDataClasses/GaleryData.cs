@@ -4,8 +4,14 @@ using System.Xml.Serialization;
 [XmlRoot("data", Namespace="", IsNullable=false)]
 public class GaleryData {
 
+    private dataItem[] itemsField;
+
+    /// <remarks>Empty, not null, when the page has no items: XmlSerializer leaves it null.</remarks>
     [XmlElement("item")]
-    public dataItem[] items { get; set; }
+    public dataItem[] items {
+        get { return itemsField ?? new dataItem[0]; }
+        set { itemsField = value; }
+    }
 }
 
 public class dataItem {

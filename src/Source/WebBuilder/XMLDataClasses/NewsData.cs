@@ -6,8 +6,14 @@ using WebBuilder;
 [XmlRoot("data", Namespace="", IsNullable=false)]
 public class NewsData {
 
+    private NewsDataItem[] itemsField;
+
+    /// <remarks>Empty, not null, when the page has no items: XmlSerializer leaves it null.</remarks>
     [XmlElement("item")]
-    public NewsDataItem[] items { get; set; }
+    public NewsDataItem[] items {
+        get { return itemsField ?? new NewsDataItem[0]; }
+        set { itemsField = value; }
+    }
 }
 
 /// <remarks>Its text is a CDATA section, which XmlUtils puts into cdata_value while reading.</remarks>
